@@ -1,3 +1,4 @@
+using Microsoft.AspNetCore.Builder;
 using Microsoft.Extensions.DependencyInjection;
 using Dalrazo.Idiomas.Configuraciones;
 
@@ -13,6 +14,14 @@ namespace Dalrazo.Inyecciones.Configuraciones
         public static void ConfiguraIdiomas(this IServiceCollection p_servicios, ProveedorDeOpcionesDeInyeccion p_opciones)
         {
             p_servicios.ConfiguraIdiomas(p_opciones.Idiomas());
+        }
+
+        /// <summary>
+        /// Adds the request localization of the options at this point of the pipeline.
+        /// </summary>
+        public static void ConfiguraIdiomas(this IApplicationBuilder p_aplicacion, OpcionesDeConfiguracionDeIdiomas p_opciones)
+        {
+            p_opciones.Configura(p_aplicacion);
         }
 
         /// <summary>
