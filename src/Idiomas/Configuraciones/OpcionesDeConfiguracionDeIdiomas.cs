@@ -68,8 +68,7 @@ namespace Dalrazo.Idiomas.Configuraciones
         {
             // The default culture is put first so the array always holds at least one entry and
             // index 0 is the default. For example, Usa("es-ES", "en-US") stores ["es-ES",
-            // "es-ES"... no, ["es-ES", "en-US"]. Each call replaces the earlier setting instead of
-            // adding to it.
+            // "en-US"]. Each call replaces the earlier setting instead of adding to it.
             configuracion = new Configuracion(p_otrasCulturas.Prepend(p_culturaPorDefecto).ToArray());
         }
 
